@@ -35,7 +35,6 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
     using Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper;
     using Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels;
     using Quasavel.Garsavo.VectorCustomDialogs.Properties;
-    using Quasavel.Toolbox.WPF.InputHandling;
     using static Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum.Enums;
     #endregion Namespaces
 
@@ -2818,7 +2817,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 FilterIndex = i_intFilterIndex,
                 IsValidationMandatory = false,
                 InitialFileName = string.IsNullOrEmpty(i_strInitialFile) ? "" : i_strInitialFile,
-                FileDialogType = i_intFileDialogType == 0x0000 ? FileDialogType.Openfile : FileDialogType.SaveFile
+                FileDialogType = i_intFileDialogType == 0x0000 ? FileDialogType.OpenFileDialog : FileDialogType.SaveFileDialog
             };
             model.UpdateLocalization(i_arrButtonCaptions, this._enmDialogLanguage);
 

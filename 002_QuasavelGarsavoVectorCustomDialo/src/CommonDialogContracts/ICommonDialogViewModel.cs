@@ -1,4 +1,4 @@
-using Quasavel.Garsavo.VectorCustomDialogs.ButtonControl.ButtonFactory;
+using static Quasavel.Garsavo.VectorCustomDialogs.ButtonControl.ButtonFactory;
 using Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum;
 using System;
 

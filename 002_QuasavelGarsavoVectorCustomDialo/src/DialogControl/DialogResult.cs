@@ -5,6 +5,19 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogControl
 {
 	public class DialogResult : IDisposable
 	{
+		/// <summary>
+		/// Negative codes that the dialog calls return instead of a button. They differ from the
+		/// button values, from TimeOut and from the literal codes -1, -6 and -11.
+		/// </summary>
+		public enum ErrorCode
+		{
+			InvalidArgument = -2,
+			InvalidIconSetNotFound = -3,
+			RetryLater = -4,
+			UnkownReason = -5,
+			InstructionsComputationError = -7
+		}
+
 		private bool _isDisposed;
 
 		public string Message { get; set; }

@@ -10,7 +10,7 @@ using Quasavel.Garsavo.VectorCustomDialogs.CommonDialogContracts;
 using Quasavel.Garsavo.VectorCustomDialogs.CommonDialogControl;
 using Quasavel.Garsavo.VectorCustomDialogs.DialogControl;
 using Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum;
-using Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels.CheckBoxListHelper;
+using static Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels.CheckBoxListHelper;
 using Quasavel.Garsavo.VectorCustomDialogs.ButtonControl;
 
 namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels {

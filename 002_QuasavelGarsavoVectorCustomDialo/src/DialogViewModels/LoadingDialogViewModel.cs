@@ -14,7 +14,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
     using Quasavel.Garsavo.VectorCustomDialogs.DialogControl;
     using Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum;
     using Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper;
-    using Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels.InputListHelper;
+    using static Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels.InputListHelper;
     using System.Windows;
 
     #endregion Using Directives

@@ -16,7 +16,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
     using Quasavel.Garsavo.VectorCustomDialogs.CommonDialogControl;
     using Quasavel.Garsavo.VectorCustomDialogs.DialogControl;
     using Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum;
-    using Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels.RadioButtonListHelper;
+    using static Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels.RadioButtonListHelper;
 
     /// <summary>
     /// View model for a dialog of radio-button choices grouped by GroupName. It closes through

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Quasavel.Toolbox.UI.VectorInterface;
 
 namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViews
 {

@@ -34,6 +34,20 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum
         }
 
         /// <summary>
+        /// Data type codes of the input dialog's fields, also the last digit of a field's tooltip
+        /// text.
+        /// </summary>
+        public enum InputFieldType
+        {
+            Integer = 1,
+            String = 2,
+            Double = 3,
+            Boolean = 4,
+            Date = 5,
+            Time = 6
+        }
+
+        /// <summary>
         /// Zero opens a file, one saves.
         /// </summary>
         public enum FileDialogType

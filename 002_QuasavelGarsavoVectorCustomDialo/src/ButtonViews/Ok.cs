@@ -1,0 +1,13 @@
+namespace Quasavel.Garsavo.VectorCustomDialogs.ButtonViews
+{
+    /// <summary>
+    /// The buttons of ButtonContracts.IOk.
+    /// </summary>
+    public class Ok : DialogButtonsView
+    {
+        public Ok()
+            : base("Ok")
+        {
+        }
+    }
+}
