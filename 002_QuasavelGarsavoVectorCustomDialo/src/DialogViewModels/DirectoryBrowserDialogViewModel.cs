@@ -589,19 +589,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             }
         }
 
-        /// <summary>
-        /// While InitialDirectory holds a non-blank path, every read returns it. The read also
-        /// overwrites _selectedFolder, the field the buttons return. So a read after a set brings
-        /// the returned folder back to InitialDirectory.
-        /// </summary>
         public string SelectedFolder
         {
             get
             {
-                if (!String.IsNullOrWhiteSpace(_initialDirectory))
-                {
-                    _selectedFolder = _initialDirectory;
-                }
                 return _selectedFolder;
             }
 

@@ -1,0 +1,13 @@
+namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViews
+{
+    /// <summary>
+    /// Interaction logic for MessageDialogWithImageView.xaml
+    /// </summary>
+    public partial class MessageDialogWithImageView
+    {
+        public MessageDialogWithImageView()
+        {
+            InitializeComponent();
+        }
+    }
+}
