@@ -18,13 +18,15 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.CustomTheming
     public static class CustomThemeHelper
     {
         /// <summary>
-        /// The standard dictionaries of StandardGuiResources that every theme is laid over.
+        /// The standard dictionaries of StandardGuiResources that every theme is laid over, and
+        /// the style of the status window.
         /// </summary>
         private static readonly string[] StandardDictionaries =
         {
             "pack://application:,,,/Quasavel.Garsavo.StandardGuiResources;component/Colors/Colors.xaml",
             "pack://application:,,,/Quasavel.Garsavo.StandardGuiResources;component/Fonts/Fonts.xaml",
-            "pack://application:,,,/Quasavel.Garsavo.StandardGuiResources;component/Styles/WindowStyles.xaml"
+            "pack://application:,,,/Quasavel.Garsavo.StandardGuiResources;component/Styles/WindowStyles.xaml",
+            "pack://application:,,,/Quasavel.Garsavo.VectorCustomDialogs;component/DialogStatusView/View/GarsavoStatusDialogViewStyle.xaml"
         };
 
         /// <summary>
