@@ -20,7 +20,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.ColorGuid
         public static void ShowColorGuideWindow(string colorGuidePath)
         {
             // Create a new window
-            var colorGuideWindow = new ColorGuideWindow { Owner = Application.Current.MainWindow };
+            var colorGuideWindow = new ColorGuideWindow { Owner = System.Windows.Application.Current.MainWindow };
 
             // Only invoke this method when a Color Guide image address is inputted
             if (colorGuidePath != null)
