@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -29,7 +30,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.Helper
             return areColorsValid && areFontFamiliesValid && areFontSizesValid;
         }
 
-        private static bool Validate(IEnumerable<Entry> entries, System.Func<string, bool> isValid)
+        private static bool Validate(IEnumerable<Entry> entries, Func<string, bool> isValid)
         {
             var areValid = true;
             foreach (var entry in entries.OfType<EntryViewItem>())
