@@ -18,14 +18,15 @@ namespace QuasavelDialogsExample
             // No owner window, one dialog at a time; the icon set lies beside the library.
             Console.WriteLine($"Initialize: {dialogs.Initialize(0, 1)}");
 
-            // Information icon (1), Ok button (0), no time-out.
-            var messageResult = dialogs.MessageDialog("Example", 1, 0, null, 0, 400, 0, 0,
+            // Information icon (1), Ok button (0), no time-out; no captions, so the buttons take
+            // the dialog language's.
+            var messageResult = dialogs.MessageDialog("Example", 1, 0, new string[0], 0, 400, 0, 0,
                 "The dialogs of Quasavel.Garsavo.VectorCustomDialogs.", 0);
             Console.WriteLine($"MessageDialog: {messageResult}");
 
             // An integer from 1 to 10 and a text of 1 to 20 characters, with Ok and Cancel (1).
             var values = new object[2];
-            var inputResult = dialogs.InputDialog("Example", 1, null, 0, 0, 0, "Enter the run's values.", null,
+            var inputResult = dialogs.InputDialog("Example", 1, new string[0], 0, 0, 0, "Enter the run's values.", null,
                 new[] { "Replicates", "Operator" }, new[] { "3", "" }, new[] { "", "" },
                 new[] { 1, 2 }, new[] { "1|10", "1|20" }, new[] { "", "" }, ref values, 0);
             Console.WriteLine($"InputDialog: {inputResult}, values: {string.Join(", ", values)}");
