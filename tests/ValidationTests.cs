@@ -18,6 +18,7 @@ namespace Quasavel.Garsavo.Tests
         [InlineData("0,5#1,5", 3, "1", false)]
         [InlineData("", 4, "0", true)]
         [InlineData("", 4, "yes", false)]
+        [InlineData("", 4, " 0", false)]
         [InlineData("01/01/2020|31.12.2020", 5, "15.06.2020", true)]
         [InlineData("01/01/2020", 5, "02/01/2020", false)]
         [InlineData("08:00:00|17:00:00", 6, "12/30/00", true)]

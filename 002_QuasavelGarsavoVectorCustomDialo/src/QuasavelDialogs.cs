@@ -2717,7 +2717,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                                 case 0x03:
                                     System.Console.WriteLine(System.Threading.Thread.CurrentThread.CurrentCulture);
                                     System.Console.WriteLine(System.Threading.Thread.CurrentThread.CurrentUICulture);
-                                    result[count] = Convert.ToDouble(currentInput.InputField);
+                                    result[count] = Convert.ToDouble(currentInput.InputField, System.Globalization.CultureInfo.InvariantCulture);
                                     break;
 
                                 // digits 0 - 9

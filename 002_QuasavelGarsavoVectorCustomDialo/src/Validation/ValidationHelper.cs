@@ -137,7 +137,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Validation
                 case Enums.InputFieldType.Double:
                     return double.TryParse(text.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out var number) ? number : (IComparable)null;
                 case Enums.InputFieldType.Boolean:
-                    var boolean = text.Trim().ToLowerInvariant();
+                    var boolean = text.ToLowerInvariant();
                     return boolean == "true" || boolean == "1" ? true : boolean == "false" || boolean == "0" ? false : (IComparable)null;
                 case Enums.InputFieldType.Date:
                     return DateTime.TryParseExact(text, DateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date) ? date : (IComparable)null;
