@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Quasavel.Garsavo.StandardGuiResources.Base
 {
@@ -26,6 +27,12 @@ namespace Quasavel.Garsavo.StandardGuiResources.Base
             Loaded += WindowLoadedForAddingControlsEventHandler;
             Loaded += StartWindowMaximizedFix;
             Closing += WindowClosingForRemovingControlsEventHandler;
+
+            // The content inherits its text colour from the window, not from the template. Each
+            // window gets a brush of its own, as dialogs run on their own threads.
+            var foreground = new SolidColorBrush();
+            foreground.SetValue(SolidColorBrush.ColorProperty, new DynamicResourceExtension("QuasavelColorT1").ProvideValue(null));
+            Foreground = foreground;
         }
 
         protected Button ButtonClose

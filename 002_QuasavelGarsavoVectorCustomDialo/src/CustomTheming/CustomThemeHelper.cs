@@ -64,6 +64,16 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.CustomTheming
                 }
             }
 
+            // The keys that the previous theme set are taken out first, so that a key this theme
+            // lacks or cannot read falls back to the standard dictionaries.
+            if (resources["NonControlResources"] is ResourceDictionary previousResources)
+            {
+                foreach (var key in previousResources.Keys)
+                {
+                    resources.Remove(key);
+                }
+            }
+
             var nonControlResources = new ResourceDictionary();
 
             foreach (var entry in customTheme.Colors)
