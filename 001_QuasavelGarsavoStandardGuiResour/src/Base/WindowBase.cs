@@ -156,9 +156,9 @@ namespace Quasavel.Garsavo.StandardGuiResources.Base
             }
 
             _initialResizeMode = ResizeMode;
-            // CanResize and CanMinimize are kept as CanResizeWithGrip, so restoring always shows
-            // the grip.
-            if (_initialResizeMode == ResizeMode.CanResize || _initialResizeMode == ResizeMode.CanMinimize)
+            // CanResize is kept as CanResizeWithGrip, so restoring a resizable window shows the
+            // grip; CanMinimize stays fixed in size.
+            if (_initialResizeMode == ResizeMode.CanResize)
             {
                 _initialResizeMode = ResizeMode.CanResizeWithGrip;
             }

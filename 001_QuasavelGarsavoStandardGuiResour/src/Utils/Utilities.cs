@@ -21,7 +21,11 @@ namespace Quasavel.Garsavo.StandardGuiResources.Utils
         {
             // GetHbitmap creates a GDI bitmap that the caller must free with DeleteObject, or each
             // call leaks a GDI handle.
-            IntPtr hBitmap = icon.ToBitmap().GetHbitmap();
+            IntPtr hBitmap;
+            using (var bitmap = icon.ToBitmap())
+            {
+                hBitmap = bitmap.GetHbitmap();
+            }
 
             ImageSource imageSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
 
