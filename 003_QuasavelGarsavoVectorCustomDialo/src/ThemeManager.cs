@@ -77,10 +77,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator
             LoadThemeSettings();
             // When the stored theme fails to load, LoadDefaultCustomTheme has already cleared the
             // file name, so the settings saved here hold no path. The restarted process then takes
-            // the empty-path branch, which returns true, so it does not restart again.
-            if (!LoadCustomTheme())
+            // the empty-path branch, which returns true, so it does not restart again. Settings
+            // that cannot be saved would start it on the failing path again, so this process goes
+            // on with the default theme instead.
+            if (!LoadCustomTheme() && SaveThemeSettings())
             {
-                SaveThemeSettings();
                 Process.Start(System.Windows.Application.ResourceAssembly.Location);
                 // Shutdown does not end this method; the return keeps the closing process from
                 // creating the dialog provider. Exit code 1 also stops App.OnExit from clearing
@@ -218,12 +219,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator
             }
             catch (Exception e)
             {
-                // Write failures are only written to the console, so the caller gets no sign that
-                // the file was not saved.
+                // Write failures are shown to the user, so the edits are not believed saved.
                 if (e is IOException || e is UnauthorizedAccessException || e is NotSupportedException ||
                     e is SecurityException)
                 {
                     Console.WriteLine(e);
+                    QuasavelMessageBox.Show("Custom theme cannot be saved.", "Save Failed", MessageBoxButton.OK, MessageBoxImage.Error);
                     return;
                 }
 
@@ -232,7 +233,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator
         }
 
         /// <summary>Is called if the user wants to save the theme settings (if the default path to an already loaded custom theme was changed or the user wants to load another file)</summary>
-        public void SaveThemeSettings()
+        /// <returns>False if the settings file could not be written, true otherwise.</returns>
+        public bool SaveThemeSettings()
         {
             try
             {
@@ -251,11 +253,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator
                     e is SecurityException)
                 {
                     Console.WriteLine(e);
-                    return;
+                    return false;
                 }
 
                 throw;
             }
+
+            return true;
         }
         /// <summary>
         /// Terminates the ThemeManager
