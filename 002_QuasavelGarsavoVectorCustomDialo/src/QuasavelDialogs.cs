@@ -97,6 +97,16 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         private Thread[] DialogThreads { get; set; }
 
         /// <summary>
+        /// Holds a slot from GetThreadId until the caller stores its dialog thread there.
+        /// </summary>
+        private static readonly Thread ReservedThreadSlot = new Thread(() => { });
+
+        /// <summary>
+        /// The calling thread that reserved each slot through GetThreadId.
+        /// </summary>
+        private readonly Dictionary<int, Thread> _threadIdOwners = new Dictionary<int, Thread>();
+
+        /// <summary>
         /// DialogResults[i] is written by the dialog thread in slot i and read by the caller after
         /// Join.
         /// </summary>
@@ -628,8 +638,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                                string i_strSupplementMessage,
                                int i_intWindowType)
         {
-            // The slot is reserved only when a Thread is stored in it further down. Two calls made
-            // at the same moment from different threads could both receive the same index here.
+            // GetThreadId reserves the slot, so two calls made at the same moment from different
+            // threads receive different indexes.
             int threadId = this.GetThreadId(this.DialogThreads);
             if (threadId < 0)
             {
@@ -639,7 +649,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // The button type is cast from int without a check. Values outside
@@ -765,7 +775,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             var messageDialogViewModel = new MessageDialogViewModel()
@@ -873,7 +883,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!this.IsInitialized)
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             var buttonType = (ButtonFactory.DialogButtons)i_intButtonType;
@@ -986,7 +996,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // The double input dialog never shows an icon. i_intIconType is not used.
@@ -1128,13 +1138,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             ImageSource imageSource = null;
@@ -1175,11 +1185,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                     }
                     catch
                     {
-                        return (int)DialogResult.ErrorCode.InvalidArgument;
+                        return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
                     }
                     break;
                 default:
-                    return (int)DialogResult.ErrorCode.InvalidArgument;
+                    return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
             }
 
             // The hash codes are 1 none, 2 MD5, 3 SHA-1, 4 SHA-256, 5 SHA-384 and 6 SHA-512.
@@ -1205,7 +1215,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                     pwdhashingalgo = Cryptography.SHA512;
                     break;
                 default:
-                    return (int)DialogResult.ErrorCode.InvalidArgument;
+                    return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
             }
 
             Console.WriteLine("Encoding: {0}", encoding);
@@ -1340,13 +1350,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // A null or empty list is rejected with -1 before any dialog opens.
             if ((i_arrListValues == null) || (i_arrListValues.Length == 0))
             {
-                return -1;
+                return this.ReleaseThreadId(threadId, -1);
             }
 
             var buttons = (ButtonFactory.DialogButtons)i_intButtonType;
@@ -1434,10 +1444,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             int retVal = (int)DialogResult.ErrorCode.UnkownReason;
             if (this.DialogResults[threadId] != null)
             {
-                // A selection is reported only when selection is mandatory and a positive button
-                // was pressed. In every other case the output is cleared. When a positive result
-                // holds no ListSelectHelper, o_strSelection keeps the caller's value.
-                if (ButtonFactory.IsPositiveButtonState(this.DialogResults[threadId].ReturnCode) && Convert.ToBoolean(i_intMandatorySelection))
+                // A selection is reported only when a positive button was pressed. In every other
+                // case the output is cleared. When a positive result holds no ListSelectHelper,
+                // o_strSelection keeps the caller's value.
+                if (ButtonFactory.IsPositiveButtonState(this.DialogResults[threadId].ReturnCode))
                 {
                     var returnString = this.DialogResults[threadId].Object as ListSelectHelper;
                     if (returnString != null)
@@ -1508,12 +1518,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             if ((i_arrListValues == null) || (i_arrListValues.Length == 0))
             {
-                return -1;
+                return this.ReleaseThreadId(threadId, -1);
             }
 
             var buttons = (ButtonFactory.DialogButtons)i_intButtonType;
@@ -1577,7 +1587,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             int retVal = (int)DialogResult.ErrorCode.UnkownReason;
             if (this.DialogResults[threadId] != null)
             {
-                if (ButtonFactory.IsPositiveButtonState(this.DialogResults[threadId].ReturnCode) && Convert.ToBoolean(i_intMandatorySelection))
+                if (ButtonFactory.IsPositiveButtonState(this.DialogResults[threadId].ReturnCode))
                 {
                     var returnString = this.DialogResults[threadId].Object as ListSelectHelper;
                     if (returnString != null)
@@ -1652,13 +1662,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // All three arrays must be non-null and the same length. Otherwise the call returns
@@ -1669,7 +1679,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             int unitCount = i_inputListUnits.Length;
             if ((labelCount != liquidCount) || (labelCount != unitCount) || (liquidCount != unitCount))
             {
-                return (int)DialogResult.ErrorCode.InstructionsComputationError;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InstructionsComputationError);
             }
 
             var contextString = new ObservableCollection<Helper.ViewModels.InputListHelper.InputListObject>();
@@ -1725,9 +1735,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
             try
             {
-                // The slot is already null here. Setting it again has no effect before the new
-                // thread is stored.
-                this.DialogThreads[threadId] = null;
+                // The new thread takes the place of the reservation from GetThreadId; clearing the
+                // slot first would let another call take it in between.
                 this.DialogThreads[threadId] = new Thread(this.RunDialogThread);
                 this.DialogThreads[threadId].SetApartmentState(ApartmentState.STA);
                 this.DialogThreads[threadId].Start(dialogParameters);
@@ -1801,7 +1810,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // The editable flags are compared with the labels. If their lengths differ from the
@@ -1839,7 +1848,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
                     // We get only into an exception if dialog wants to access an index which not exist
                     // because the referred array are incoherent
-                    return (int)DialogResult.ErrorCode.InvalidArgument;
+                    return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
                 }
             }
 
@@ -1984,13 +1993,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             int labelCount = i_arrLabels != null ? i_arrLabels.Length : 0;
@@ -2003,7 +2012,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // below.
             if (labelCount <= 0)
             {
-                return -1;
+                return this.ReleaseThreadId(threadId, -1);
             }
 
             // Tooltips or editable flags of the wrong length are dropped entirely rather than
@@ -2115,7 +2124,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
                     // We get only into an exception if dialog wants to access an index which not exist
                     // because the referred array are incoherent
-                    return (int)DialogResult.ErrorCode.InvalidArgument;
+                    return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
                 }
             }
 
@@ -2266,7 +2275,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // Same normalization as RadioButtonDialog. The image arrays are handled separately
@@ -2282,7 +2291,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
             if (labelCount <= 0)
             {
-                return -1;
+                return this.ReleaseThreadId(threadId, -1);
             }
 
             if (labelCount != toolTipCount)
@@ -2409,7 +2418,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
                     // We get only into an exception if dialog wants to access an index which not exist
                     // because the referred array are incoherent
-                    return (int)DialogResult.ErrorCode.InvalidArgument;
+                    return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
                 }
             }
 
@@ -2553,7 +2562,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             // All of labels, values, units, ranges and tooltips must be non-null, because their
@@ -2567,7 +2576,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Labels, values and units must match in length. Otherwise -1 is returned.
             if ((labelCount != valueCount) || (labelCount != unitCount) || (valueCount != unitCount))
             {
-                return -1;
+                return this.ReleaseThreadId(threadId, -1);
             }
 
             // Tooltips of the wrong length are dropped entirely and every row gets an empty
@@ -2611,7 +2620,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
                     // We get only into an exception if dialog wants to access an index which not exist
                     // because the referred array are incoherent
-                    return (int)DialogResult.ErrorCode.InvalidArgument;
+                    return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidArgument);
                 }
             }
 
@@ -2799,7 +2808,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             var buttons = (ButtonFactory.DialogButtons)i_intButtonType;
@@ -2914,7 +2923,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             var buttons = (ButtonFactory.DialogButtons)i_intButtonType;
@@ -3042,7 +3051,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // Prevents possibility of using workstation before or after rest of Quasavel Software has terminated
             if (!Directory.Exists(this.PathToIconSet))
             {
-                return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
+                return this.ReleaseThreadId(threadId, (int)DialogResult.ErrorCode.InvalidIconSetNotFound);
             }
 
             var buttons = (ButtonFactory.DialogButtons)i_intButtonType;
@@ -3789,44 +3798,53 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         /// </summary>
         private void RunDialogThread(object commonDialogParameters)
         {
-            // The using block disposes the parameter object when the dialog thread ends. The view
-            // model it carries must not be needed after that, which is why each caller reads only
-            // DialogResults.
-            using (var dialogParameters = (CommonDialogParameters)commonDialogParameters)
+            // Nothing above this method catches on the dialog thread, so an exception would end the
+            // process. It is only logged; no result is stored, so the caller returns UnkownReason.
+            try
             {
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId] = new CommonDialogWindow();
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].DialogLanguage = this._enmDialogLanguage;
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].CreateDialog((CommonDialogParameters)commonDialogParameters);
+                // The using block disposes the parameter object when the dialog thread ends. The view
+                // model it carries must not be needed after that, which is why each caller reads only
+                // DialogResults.
+                using (var dialogParameters = (CommonDialogParameters)commonDialogParameters)
+                {
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId] = new CommonDialogWindow();
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].DialogLanguage = this._enmDialogLanguage;
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].CreateDialog((CommonDialogParameters)commonDialogParameters);
 
-                // The view is created by reflection from the full type name in ClassName.
-                // Type.GetType is called with throwOnError false, so an unknown name yields null.
-                // That null then fails inside Activator.CreateInstance on this thread rather than
-                // in the caller.
-                UserControl userControl = (UserControl)Activator.CreateInstance(
-                    Type.GetType(dialogParameters.ClassName, false));
-                userControl.DataContext = dialogParameters.ViewModel;
-                // The view shares the window's resource dictionary, so the theme applied through
-                // CustomThemeHelper also reaches the hosted control.
-                userControl.Resources = this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Resources;
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].SetContent(userControl);
-                // Subscribing only while the window is shown lets the first user interaction stop
-                // a looping notification sound. The handler is removed right after ShowWindow
-                // returns, so this instance is not kept alive by the window.
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].UserInteractionStarted += new EventHandler(this.QuasavelDialogs_UserInteractionStarted);
-                // ShowWindow blocks this thread until the dialog closes. Only then are the lines
-                // below run.
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].ShowWindow();
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].UserInteractionStarted -= new EventHandler(this.QuasavelDialogs_UserInteractionStarted);
+                    // The view is created by reflection from the full type name in ClassName.
+                    // Type.GetType is called with throwOnError false, so an unknown name yields null.
+                    // That null then fails inside Activator.CreateInstance on this thread rather than
+                    // in the caller.
+                    UserControl userControl = (UserControl)Activator.CreateInstance(
+                        Type.GetType(dialogParameters.ClassName, false));
+                    userControl.DataContext = dialogParameters.ViewModel;
+                    // The view shares the window's resource dictionary, so the theme applied through
+                    // CustomThemeHelper also reaches the hosted control.
+                    userControl.Resources = this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Resources;
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].SetContent(userControl);
+                    // Subscribing only while the window is shown lets the first user interaction stop
+                    // a looping notification sound. The handler is removed right after ShowWindow
+                    // returns, so this instance is not kept alive by the window.
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].UserInteractionStarted += new EventHandler(this.QuasavelDialogs_UserInteractionStarted);
+                    // ShowWindow blocks this thread until the dialog closes. Only then are the lines
+                    // below run.
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].ShowWindow();
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].UserInteractionStarted -= new EventHandler(this.QuasavelDialogs_UserInteractionStarted);
 
-                // The result is copied into the shared array before the window is disposed,
-                // because the caller reads it after Join and the window no longer exists by then.
-                this.DialogResults[dialogParameters.ThreadId] = this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Result;
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Dispose();
-                // Shutting down the dispatcher lets this thread end. Without it, the caller's Join
-                // would not return.
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Dispatcher.InvokeShutdown();
-                // Clearing the slot means a later Dispose finds no live window for this index.
-                this.CurrentCommonDialogWindow[dialogParameters.ThreadId] = null;
+                    // The result is copied into the shared array before the window is disposed,
+                    // because the caller reads it after Join and the window no longer exists by then.
+                    this.DialogResults[dialogParameters.ThreadId] = this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Result;
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Dispose();
+                    // Shutting down the dispatcher lets this thread end. Without it, the caller's Join
+                    // would not return.
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId].Dispatcher.InvokeShutdown();
+                    // Clearing the slot means a later Dispose finds no live window for this index.
+                    this.CurrentCommonDialogWindow[dialogParameters.ThreadId] = null;
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Console.WriteLine(ex.Message);
             }
         }
 
@@ -3837,21 +3855,40 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
         /// <summary>
         /// Returns the first free slot, meaning the first null entry, or -1 when all slots are in
-        /// use. Callers turn -1 into RetryLater. A slot counts as busy from the moment a Thread is
-        /// stored in it until the caller sets it back to null after reading the result. With two
-        /// slots where slot 0 is busy and slot 1 is null, this returns 1.
+        /// use. Callers turn -1 into RetryLater. A slot counts as busy from the moment it is
+        /// returned here, reserved under a lock, until the caller sets it back to null after
+        /// reading the result, or frees it through ReleaseThreadId when it returns before starting
+        /// its dialog. With two slots where slot 0 is busy and slot 1 is null, this returns 1.
         /// </summary>
         private int GetThreadId(IList<Thread> _expectedEmptyThreads)
         {
-            for (int i = 0; i < _expectedEmptyThreads.Count; ++i)
+            lock (_expectedEmptyThreads)
             {
-                if (_expectedEmptyThreads[i] == null)
+                for (int i = 0; i < _expectedEmptyThreads.Count; ++i)
                 {
-                    return i;
+                    // A reservation whose dialog thread was never stored, because its call threw,
+                    // is free again once its caller makes another call or has ended.
+                    if (_expectedEmptyThreads[i] == null ||
+                        (_expectedEmptyThreads[i] == ReservedThreadSlot && (_threadIdOwners[i] == Thread.CurrentThread || !_threadIdOwners[i].IsAlive)))
+                    {
+                        _expectedEmptyThreads[i] = ReservedThreadSlot;
+                        _threadIdOwners[i] = Thread.CurrentThread;
+                        return i;
+                    }
                 }
             }
 
             return -1;
+        }
+
+        /// <summary>
+        /// Frees the slot reserved by GetThreadId for a call that ends before starting its dialog
+        /// thread, and passes the call's return value on.
+        /// </summary>
+        private int ReleaseThreadId(int threadId, int returnValue)
+        {
+            this.DialogThreads[threadId] = null;
+            return returnValue;
         }
 
         /// <summary>

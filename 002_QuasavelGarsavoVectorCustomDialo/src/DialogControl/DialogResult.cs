@@ -46,7 +46,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogControl
 		/// </summary>
 		public void Dispose()
 		{
-			if (_isDisposed)
+			if (!_isDisposed)
 			{
 				Message = null;
 			}

@@ -257,7 +257,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels {
         // The setter ends with LastColumnWidthHack at double.NaN, the WPF value for an auto-sized
         // width.
         LastColumnWidthHack = 0;
+        NotifyPropertyChanged("LastColumnWidthHack");
         LastColumnWidthHack = double.NaN;
+        NotifyPropertyChanged("LastColumnWidthHack");
         #endregion
       }
     }
@@ -267,6 +269,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels {
       set {
         _textTop = value;
         NotifyPropertyChanged("TextTop");
+        NotifyPropertyChanged("TextTopVisibility");
       }
     }
     public string TextBottom {
@@ -274,6 +277,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels {
       set {
         _textBottom = value;
         NotifyPropertyChanged("TextBottom");
+        NotifyPropertyChanged("TextBottomVisibility");
       }
     }
     public ImageSource IconImageSource {
@@ -332,7 +336,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels {
     #region Converted to use C# 4 compiler
     /// <summary>
     /// This is computed on each read, and the top text row collapses when TextTop is null or empty.
-    /// Setting TextTop raises a notification only for "TextTop".
+    /// Setting TextTop also raises a notification for "TextTopVisibility".
     /// </summary>
     public Visibility TextTopVisibility {
       get {

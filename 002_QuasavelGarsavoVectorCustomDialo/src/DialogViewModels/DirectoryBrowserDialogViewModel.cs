@@ -85,7 +85,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
                     VolumeName = drives.VolumeLabel,
                     FolderIcon = GetDriveIcon(drives.Name),
                     InitialDirectory = String.IsNullOrEmpty(_initialDirectory) ? null : _initialDirectory,
-                    IsExpanded = !string.IsNullOrEmpty(_initialDirectory) && _initialDirectory.StartsWith(drives.Name)
+                    IsExpanded = !string.IsNullOrEmpty(_initialDirectory) && _initialDirectory.StartsWith(drives.Name, StringComparison.OrdinalIgnoreCase)
                 });
             }
 
@@ -712,6 +712,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         ~DirectoryBrowserDialogViewModel()
         {
+            // No bound listener is called from the finalizer thread.
+            PropertyChanged = null;
             Dispose();
         }
 

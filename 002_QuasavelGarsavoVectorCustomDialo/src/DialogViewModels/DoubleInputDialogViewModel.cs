@@ -963,6 +963,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         ~DoubleInputDialogViewModel()
         {
+            // No bound listener is called from the finalizer thread.
+            PropertyChanged = null;
             Dispose();
         }
 

@@ -432,6 +432,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         ~ErrorDialogViewModel()
         {
+            // No bound listener is called from the finalizer thread.
+            PropertyChanged = null;
             Dispose();
         }
 

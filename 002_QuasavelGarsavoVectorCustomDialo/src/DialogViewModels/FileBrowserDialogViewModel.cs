@@ -366,9 +366,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </returns>
         private bool AcceptCommand_CanExecute(object parameter)
         {
-            // File.Exists returns false for null, empty or malformed paths. With mandatory
-            // validation, Accept is therefore disabled until a real existing file is selected.
-            return CanExecuteValidation(_selectedFile, File.Exists, IsValidationMandatory);
+            // IsFileToChoose returns false for null, empty or malformed paths. With mandatory
+            // validation, Accept is therefore disabled until a file that can be chosen is selected.
+            return CanExecuteValidation(_selectedFile, IsFileToChoose, IsValidationMandatory);
         }
 
         #endregion accept buttondefinition
@@ -487,7 +487,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </returns>
         private bool YesCommand_CanExecute(object obj)
         {
-            return CanExecuteValidation(_selectedFile, File.Exists, IsValidationMandatory);
+            return CanExecuteValidation(_selectedFile, IsFileToChoose, IsValidationMandatory);
         }
         #endregion yes button definition
 
@@ -533,7 +533,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </returns>
         private bool OkCommand_CanExecute(object obj)
         {
-            return CanExecuteValidation(_selectedFile, File.Exists, IsValidationMandatory);
+            return CanExecuteValidation(_selectedFile, IsFileToChoose, IsValidationMandatory);
         }
         #endregion ok button definition
 
@@ -582,6 +582,16 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         ///   <c>true</c> if this instance is validation mandatory; otherwise, <c>false</c>.
         /// </value>
         public bool IsValidationMandatory { get; set; }
+
+        /// <summary>
+        /// An open dialog needs an existing file; a save dialog also takes a new file in an
+        /// existing folder.
+        /// </summary>
+        private bool IsFileToChoose(string path)
+        {
+            return File.Exists(path) ||
+                   (_fileDialogType == Enums.FileDialogType.SaveFileDialog && !string.IsNullOrEmpty(path) && Directory.Exists(Path.GetDirectoryName(path)));
+        }
 
         /// <summary>
         /// Determines whether can execute.
@@ -995,14 +1005,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
             set
             {
-                // The upper bound is estimated from the number of dots in FileFilters, not from
-                // the number of '|' pairs. With the default filter string there are 6 dots, so 7
-                // parts. 7 / 2 = 3.5, which Math.Round (banker's rounding) turns into 4, and 4 - 1
-                // = 3, so indices 0 to 3 are kept. With "Text|*.txt" there is 1 dot, so 2 parts. 2
-                // / 2 = 1, and 1 - 1 = 0, so only index 0 is kept. Anything out of range becomes
-                // 0. FileFilters must be assigned before this setter runs, because Split on a null
-                // string throws.
-                _preselectedFilterIndex = value < 0 || value > Math.Round((double)_fileFilters.Split('.').Length / 2) - 1 ? 0 : value;
+                // The upper bound is the number of filters, one for each description and pattern
+                // pair between the '|'. With the default filter string there are 6 parts, so 3
+                // filters and indices 0 to 2 are kept. With "Text|*.txt" only index 0 is kept.
+                // Anything out of range becomes 0. FileFilters must be assigned before this setter
+                // runs, because Split on a null string throws.
+                _preselectedFilterIndex = value < 0 || value > _fileFilters.Split('|').Length / 2 - 1 ? 0 : value;
                 NotifyPropertyChanged("FilterIndex");
             }
         }
@@ -1036,6 +1044,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         {
             // The finalizer reuses Dispose, which only drops managed references. There are no
             // unmanaged resources here to release.
+            // No bound listener is called from the finalizer thread.
+            PropertyChanged = null;
             Dispose();
         }
 

@@ -422,6 +422,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels {
     #endregion Model
     #region IDisposable
     ~FolderBrowserDialogViewModel() {
+      // No bound listener is called from the finalizer thread.
+      PropertyChanged = null;
       Dispose();
     }
     public void Dispose() {

@@ -580,6 +580,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             {
                 _textTop = value;
                 NotifyPropertyChanged("TextTop");
+                NotifyPropertyChanged("TextTopVisibility");
             }
         }
 
@@ -594,6 +595,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             {
                 _textBottom = value;
                 NotifyPropertyChanged("TextBottom");
+                NotifyPropertyChanged("TextBottomVisibility");
             }
         }
 

@@ -507,6 +507,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             {
                 _textTop = value;
                 NotifyPropertyChanged("TextTop");
+                NotifyPropertyChanged("TextTopVisibility");
             }
         }
 
@@ -518,6 +519,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             {
                 _textBottom = value;
                 NotifyPropertyChanged("TextBottom");
+                NotifyPropertyChanged("TextBottomVisibility");
             }
         }
 
@@ -569,7 +571,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             set
             {
                 _dataTypes = value;
-                NotifyPropertyChanged("DataType");
+                NotifyPropertyChanged("DataTypes");
             }
         }
 
@@ -580,7 +582,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             set
             {
                 _ranges = value;
-                NotifyPropertyChanged("Range");
+                NotifyPropertyChanged("Ranges");
             }
         }
 
@@ -690,6 +692,14 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             if (_isDisposed)
             {
                 return;
+            }
+
+            // The timed defocus loop ends with the dialog.
+            if (_timer != null)
+            {
+                _timer.Stop();
+                _timer.Dispose();
+                _timer = null;
             }
 
             // Only references held for bindings are released here.

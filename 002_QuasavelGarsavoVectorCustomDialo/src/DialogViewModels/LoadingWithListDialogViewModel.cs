@@ -639,6 +639,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         ~LoadingWithListDialogViewModel()
         {
+            // No bound listener is called from the finalizer thread.
+            PropertyChanged = null;
             this.Dispose();
         }
 

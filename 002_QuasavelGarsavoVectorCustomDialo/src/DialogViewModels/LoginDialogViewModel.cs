@@ -802,6 +802,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         ~LoginDialogViewModel()
         {
+            // No bound listener is called from the finalizer thread.
+            PropertyChanged = null;
             Dispose();
         }
 

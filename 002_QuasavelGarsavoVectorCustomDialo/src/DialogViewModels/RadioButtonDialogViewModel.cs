@@ -441,6 +441,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             {
                 this._textTop = value;
                 this.NotifyPropertyChanged("TextTop");
+                this.NotifyPropertyChanged("TextTopVisibility");
             }
         }
 
@@ -455,6 +456,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             {
                 this._textBottom = value;
                 this.NotifyPropertyChanged("TextBottom");
+                this.NotifyPropertyChanged("TextBottomVisibility");
             }
         }
 

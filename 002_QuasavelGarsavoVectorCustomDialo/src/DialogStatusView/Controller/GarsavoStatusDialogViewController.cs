@@ -95,6 +95,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                     // thread finish.
                     _statusdialogView.Close();
                 }));
+                // Waits until the dialog thread has left ShowDialog and marked the dialog closed.
+                _aswstatusdialogViewThread.Join();
 
                 return true; //Dialog was succesfully closed
             }
@@ -119,23 +121,39 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                 _dialogTitle = strTitleDialogText;
                 _owner = owner;
                 _pathToIconSet = pathToIconSet;
+                // A view left from an earlier dialog must not count as the new one.
+                _statusdialogView = null;
 
                 //make sure that STA thread and not MTA thread will be used (dialogs are using legacy com-components which require STA support
-                _aswstatusdialogViewThread = new Thread(RunGarsavoStatusDialogViewThread);
+                _aswstatusdialogViewThread = new Thread(() =>
+                {
+                    // An exception on this thread would end the process; the dialog becomes
+                    // unavailable instead.
+                    try
+                    {
+                        RunGarsavoStatusDialogViewThread();
+                    }
+                    catch (Exception exception)
+                    {
+                        _isGarsavoStatusDialogVisible = false;
+                        Console.WriteLine(exception.Message);
+                    }
+                });
                 // WPF windows can be created only on STA threads, and the apartment must be set
                 // before Start.
                 _aswstatusdialogViewThread.SetApartmentState(ApartmentState.STA);
                 _aswstatusdialogViewThread.Start();
 
                 //trick to make sure the class was initialized after calling an external application
-                while (_statusdialogView == null)
+                while (_statusdialogView == null && _aswstatusdialogViewThread.IsAlive)
                 {
-                    // Blocks the caller until the dialog thread has created the view, checking
-                    // every 100 ms. Every other method needs the view's Dispatcher.
+                    // Blocks the caller until the dialog thread has created the view, or has
+                    // ended without one, checking every 100 ms. Every other method needs the
+                    // view's Dispatcher.
                     Thread.Sleep(100);
                 }
 
-                return true;
+                return _statusdialogView != null;
             }
             catch (Exception exception)
             {
@@ -218,7 +236,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
 
             // ShowDialog runs the message loop on this thread until the window closes. That loop
             // processes the Dispatcher.Invoke calls from the other methods.
-            _statusdialogView.ShowDialog();            
+            _statusdialogView.ShowDialog();
+            // Once the window is closed, the other methods return false instead of waiting on the
+            // dispatcher of this ended thread.
+            _isGarsavoStatusDialogVisible = false;
         }
         #endregion
 

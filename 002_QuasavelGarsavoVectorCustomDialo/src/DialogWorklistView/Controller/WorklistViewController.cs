@@ -638,12 +638,30 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogWorklistView.Controller
 
                 // WPF windows need an STA thread. A dedicated thread gives the window one whatever
                 // the apartment of the calling thread.
-                _worklistViewThread = new Thread(RunWorklistViewThread);
+                // An exception on that thread would end the process. It is kept and raised again
+                // after Join, where the catch blocks below turn it into an error ID.
+                Exception threadException = null;
+                _worklistViewThread = new Thread(() =>
+                {
+                    try
+                    {
+                        RunWorklistViewThread();
+                    }
+                    catch (Exception exception)
+                    {
+                        threadException = exception;
+                    }
+                });
                 _worklistViewThread.SetApartmentState(ApartmentState.STA);
                 _worklistViewThread.Start();
                 // Join blocks the caller until the dialog closes, which makes Show modal for the
                 // host.
                 _worklistViewThread.Join();
+
+                if (threadException != null)
+                {
+                    throw threadException;
+                }
 
                 // The visible flag is not cleared after a normal close, so later configuration
                 // calls stay refused and GetRows stays allowed until Dispose resets it.

@@ -48,8 +48,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper
 				return;
 			}
 
-			// test for valid Path
-			if (!File.Exists(uri))
+			// test for valid Path; an image already loaded by the caller needs none
+			if (imageSource == null && !File.Exists(uri))
 			{
 				// A missing file shows the placeholder image, visible, with IsImageValid false.
 				SetImageInvalid();
@@ -57,7 +57,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper
 			}
 
 			// test for supported Pictures
-			if (ValidImageType.IndexOf(uri.ToLower().Substring(uri.Length - 4)) < 0)
+			if (imageSource == null && ValidImageType.IndexOf(uri.ToLower().Substring(uri.Length - 4)) < 0)
 			{
 				// Only the last four characters are compared, lower-cased, so ".JPG" passes but
 				// ".jpeg" or ".tiff" end here.
@@ -65,8 +65,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper
 				return;
 			}
 
-			// Load image
-			ImageSource = ImagesHelper.GetImageFromPath(uri);
+			// Load image, unless the caller gave one
+			ImageSource = imageSource ?? ImagesHelper.GetImageFromPath(uri);
 
 			// Freezing makes the loaded source read-only so it can be shared across threads.
 			if (ImageSource.CanFreeze)
@@ -76,6 +76,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper
 			if (ImageSource.Width < LowerLimitOfMaxImageHeight || ImageSource.Height < LowerLimitOfMaxImageHeight)
 			{
 				SetImageInvalid();
+				return;
 			}
 
 			// Test image ratio
@@ -123,7 +124,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ImageHelper
 				// A width of 100 or more replaces the screen limit, e.g. 300 on a 400x200 image
 				// gives height 150.
 				ImageWidth = MaxImageWidth;
-				ImageHeight = ImageWidth * expectedImageSizeRatio;
+				ImageHeight = ImageWidth * ImageSource.Height / ImageSource.Width;
 				SetImageValid();
 			}
 		}

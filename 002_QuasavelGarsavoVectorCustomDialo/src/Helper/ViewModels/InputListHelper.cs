@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Quasavel.Garsavo.VectorCustomDialogs.Validation;
 
 namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels
@@ -10,6 +11,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels
 	{
 		public class InputListObject
 		{
+            private static int _lastRowId;
+
             /// <summary>
             /// input list object constructor
             /// </summary>
@@ -35,9 +38,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Helper.ViewModels
 
                 Range = range;
                 Datatype = datatype;
-                // Random.Next gives a non-negative value, but uniqueness across rows is not
-                // guaranteed.
-                RowId = new Random().Next();
+                // A shared counter, so rows made in a quick loop never share an id, as rows from
+                // time-seeded random generators could.
+                RowId = Interlocked.Increment(ref _lastRowId);
             }
 
             /// <summary>
