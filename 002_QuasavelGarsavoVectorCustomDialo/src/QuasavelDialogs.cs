@@ -478,10 +478,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             // before any state changes.
             try
             {
-                var test = new ActionExecutionStrategy();
-                test.GetType();
-                var test2 = new CommandBehavior();
-                test2.GetType();
+                var actionExecutionStrategy = new ActionExecutionStrategy();
+                actionExecutionStrategy.GetType();
+                var commandBehavior = new CommandBehavior();
+                commandBehavior.GetType();
                 var resources = new Quasavel.Garsavo.VectorCustomDialogs.Properties.Resources();
                 resources.GetType();
             }
@@ -2707,7 +2707,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                             switch (type)
                             {
                                 // Bool
-                                case 0x04:
+                                case (int)InputFieldType.Boolean:
                                     bool res = false;
                                     if (currentInput.InputField.ToLower().Equals("true") || currentInput.InputField != "0")
                                     {
@@ -2723,21 +2723,21 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                                     break;
 
                                 // Floating point number
-                                case 0x03:
+                                case (int)InputFieldType.Double:
                                     System.Console.WriteLine(System.Threading.Thread.CurrentThread.CurrentCulture);
                                     System.Console.WriteLine(System.Threading.Thread.CurrentThread.CurrentUICulture);
                                     result[count] = Convert.ToDouble(currentInput.InputField, System.Globalization.CultureInfo.InvariantCulture);
                                     break;
 
                                 // digits 0 - 9
-                                case 0x01:
+                                case (int)InputFieldType.Integer:
                                     result[count] = Convert.ToInt32(currentInput.InputField);
                                     break;
 
-                                case 0x05:
+                                case (int)InputFieldType.Date:
                                     result[count] = currentInput.InputField;
                                     break;
-                                case 0x06:
+                                case (int)InputFieldType.Time:
                                     result[count] = currentInput.InputField;
                                     break;
                                 default:

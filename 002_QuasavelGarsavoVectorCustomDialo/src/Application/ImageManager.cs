@@ -43,7 +43,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.Application
         /// The first directory seen for a resolution/type pair wins; later calls with another
         /// directory still get the cached image.
         /// </summary>
-        public static ImageSource GetStandardIconx(string iconDirectory, ImagesHelper.IconResolution iconResolution, ImagesHelper.IconType iconType)
+        public static ImageSource GetStandardIcon(string iconDirectory, ImagesHelper.IconResolution iconResolution, ImagesHelper.IconType iconType)
         {
             string key = CalculateKey(iconResolution, iconType);
             if (_images.ContainsKey(key))

@@ -66,13 +66,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             OkCommand = new RelayCommand(OkCommand_Execute, OkCommand_CanExecute, true);
             CancelCommand = new RelayCommand(CancelCommand_Execute, CancelCommand_CanExecute, true);
             AbortCommand = new RelayCommand(AbortCommand_Execute, AbortCommand_CanExecute, true);
-            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommandd_CanExecute, true);
+            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommand_CanExecute, true);
             YesCommand = new RelayCommand(YesCommand_Execute, YesCommand_CanExecute, true);
             NoCommand = new RelayCommand(NoCommand_Execute, NoCommand_CanExecute, true);
             IgnoreCommand = new RelayCommand(IgnoreCommand_Execute, IgnoreCommand_CanExecute, true);
 
             // Simulate (by pressing a keyboard button)
-            DoSomething = new AttachedCommandBehavior.SimpleCommand
+            DoCheckSelectedFile = new AttachedCommandBehavior.SimpleCommand
             {
                 ExecuteDelegate = x =>
                 {
@@ -251,12 +251,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         // Using MVVM: we need a reference to our attached property
 
         /// <summary>
-        /// Gets or sets the do something.
+        /// Gets or sets the do check selected file.
         /// </summary>
         /// <value>
-        /// The do something.
+        /// The do check selected file.
         /// </value>
-        public ICommand DoSomething { get; set; }
+        public ICommand DoCheckSelectedFile { get; set; }
 
         /// <summary>
         /// Gets or sets the do check file to save.
@@ -462,7 +462,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <returns>
         ///   <c>true</c> if this instance [can execute retry command] the specified object; otherwise, <c>false</c>.
         /// </returns>
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

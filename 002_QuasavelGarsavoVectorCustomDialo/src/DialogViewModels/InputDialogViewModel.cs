@@ -69,14 +69,14 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
             CancelCommand = new RelayCommand(CancelCommand_Execute, CancelCommand_CanExecute, true);
             AbortCommand = new RelayCommand(AbortCommand_Execute, AbortCommand_CanExecute, true);
-            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommandd_CanExecute, true);
+            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommand_CanExecute, true);
 
             YesCommand = new RelayCommand(YesCommand_Execute, YesCommand_CanExecute, true);
             NoCommand = new RelayCommand(NoCommand_Execute, NoCommand_CanExecute, true);
             IgnoreCommand = new RelayCommand(IgnoreCommand_Execute, IgnoreCommand_CanExecute, true);
 
             //commands
-            DoSomething = new SimpleCommand
+            DoCheckInputField = new SimpleCommand
             {
                 ExecuteDelegate = x =>
                 {
@@ -93,7 +93,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
                 }
             };
 
-            DoHandleGotFocusation = new SimpleCommand
+            DoHandleGotFocus = new SimpleCommand
             {
                 ExecuteDelegate = x =>
                 {
@@ -146,9 +146,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         #region Attached commands
 
-        public ICommand DoSomething { get; set; }
+        public ICommand DoCheckInputField { get; set; }
 
-        public ICommand DoHandleGotFocusation { get; set; }
+        public ICommand DoHandleGotFocus { get; set; }
 
         public ICommand DoDataContextChanged { get; set; }
 
@@ -327,7 +327,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             DialogClose(new DialogResult { ReturnCode = ButtonFactory.ButtonReturnValue.Retry, Message = "Retry" }, null);
         }
 
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

@@ -35,14 +35,14 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             AcceptCommand = new RelayCommand(AcceptCommand_Execute, AcceptCommand_CanExecute, true);
             CancelCommand = new RelayCommand(CancelCommand_Execute, CancelCommand_CanExecute, true);
             AbortCommand = new RelayCommand(AbortCommand_Execute, AbortCommand_CanExecute, true);
-            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommandd_CanExecute, true);
+            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommand_CanExecute, true);
             YesCommand = new RelayCommand(YesCommand_Execute, YesCommand_CanExecute, true);
             NoCommand = new RelayCommand(NoCommand_Execute, NoCommand_CanExecute, true);
             OkCommand = new RelayCommand(OkCommand_Execute, OkCommand_CanExecute, true);
             IgnoreCommand = new RelayCommand(IgnoreCommand_Execute, IgnoreCommand_CanExecute, true);
             // Stores the command parameter as the current selection. A parameter that is not a
             // ListSelectHelper becomes null and so clears the selection.
-            DoSomething = new SimpleCommand
+            DoSelectListItem = new SimpleCommand
             {
                 ExecuteDelegate = x => ListBoxSelectedItem = x as ListSelectHelper
             };
@@ -60,7 +60,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             }
         }
 
-        public ICommand DoSomething { get; set; }
+        public ICommand DoSelectListItem { get; set; }
 
         public ICommand DoSetStyle { get; set; }
 
@@ -218,7 +218,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             DialogClose(result, null);
         }
 
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

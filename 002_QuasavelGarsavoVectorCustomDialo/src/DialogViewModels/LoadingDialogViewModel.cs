@@ -146,7 +146,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             OkCommand = new RelayCommand(OkCommand_Execute, OkCommand_CanExecute);
             CancelCommand = new RelayCommand(CancelCommand_Execute, CancelCommand_CanExecute);
             AbortCommand = new RelayCommand(AbortCommand_Execute, AbortCommand_CanExecute);
-            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommandd_CanExecute);
+            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommand_CanExecute);
             YesCommand = new RelayCommand(YesCommand_Execute, YesCommand_CanExecute);
             NoCommand = new RelayCommand(NoCommand_Execute, NoCommand_CanExecute);
             IgnoreCommand = new RelayCommand(IgnoreCommand_Execute, IgnoreCommand_CanExecute);
@@ -545,7 +545,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         /// <param name="obj">The object.</param>
         /// <returns></returns>
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

@@ -33,13 +33,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             OkCommand = new CommonDialogControl.RelayCommand(OkCommand_Execute, OkCommand_CanExecute, true);
             CancelCommand = new CommonDialogControl.RelayCommand(CancelCommand_Execute, CancelCommand_CanExecute, true);
             AbortCommand = new CommonDialogControl.RelayCommand(AbortCommand_Execute, AbortCommand_CanExecute, true);
-            RetryCommand = new CommonDialogControl.RelayCommand(RetryCommand_Execute, RetryCommandd_CanExecute, true);
+            RetryCommand = new CommonDialogControl.RelayCommand(RetryCommand_Execute, RetryCommand_CanExecute, true);
             YesCommand = new CommonDialogControl.RelayCommand(YesCommand_Execute, YesCommand_CanExecute, true);
             NoCommand = new CommonDialogControl.RelayCommand(NoCommand_Execute, NoCommand_CanExecute, true);
             IgnoreCommand = new CommonDialogControl.RelayCommand(IgnoreCommand_Execute, IgnoreCommand_CanExecute, true);
             // A double-click stores the clicked item's text as the selection. A null command
             // parameter makes x.ToString() throw.
-            DoSomething = new AttachedCommandBehavior.SimpleCommand { ExecuteDelegate = x => ListBoxSelectedItem = x.ToString() };
+            DoSelectListItem = new AttachedCommandBehavior.SimpleCommand { ExecuteDelegate = x => ListBoxSelectedItem = x.ToString() };
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <summary>
         /// Used for AttachedProperty in MouseDoubleClickBehavior
         /// </summary>
-        public System.Windows.Input.ICommand DoSomething { get; set; }
+        public System.Windows.Input.ICommand DoSelectListItem { get; set; }
 
         /// <summary>
         /// This method is bound to the OK button
@@ -397,7 +397,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         /// <param name="obj">CommandParameter</param>
         /// <returns>bool</returns>
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

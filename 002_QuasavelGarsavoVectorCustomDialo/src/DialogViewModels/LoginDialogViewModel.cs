@@ -44,7 +44,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             OkCommand = new RelayCommand(OkCommand_Execute, OkCommand_CanExecute, true);
             CancelCommand = new RelayCommand(CancelCommand_Execute, CancelCommand_CanExecute, true);
             AbortCommand = new RelayCommand(AbortCommand_Execute, AbortCommand_CanExecute, true);
-            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommandd_CanExecute, true);
+            RetryCommand = new RelayCommand(RetryCommand_Execute, RetryCommand_CanExecute, true);
             YesCommand = new RelayCommand(YesCommand_Execute, YesCommand_CanExecute, true);
             NoCommand = new RelayCommand(NoCommand_Execute, NoCommand_CanExecute, true);
             IgnoreCommand = new RelayCommand(IgnoreCommand_Execute, IgnoreCommand_CanExecute, true);
@@ -356,7 +356,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         /// <param name="obj"></param>
         /// <returns></returns>
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

@@ -31,7 +31,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         IAbortRetryIgnore,
         IAcceptCancel
     {
-        private Visibility _ImageBordeVisibility;
+        private Visibility _imageBorderVisibility;
 
         private string _loadingText;
 
@@ -57,7 +57,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             this.OkCommand = new RelayCommand(this.OkCommand_Execute, this.OkCommand_CanExecute, true);
             this.CancelCommand = new RelayCommand(this.CancelCommand_Execute, this.CancelCommand_CanExecute, true);
             this.AbortCommand = new RelayCommand(this.AbortCommand_Execute, this.AbortCommand_CanExecute, true);
-            this.RetryCommand = new RelayCommand(this.RetryCommand_Execute, this.RetryCommandd_CanExecute, true);
+            this.RetryCommand = new RelayCommand(this.RetryCommand_Execute, this.RetryCommand_CanExecute, true);
             this.YesCommand = new RelayCommand(this.YesCommand_Execute, this.YesCommand_CanExecute, true);
             this.NoCommand = new RelayCommand(this.NoCommand_Execute, this.NoCommand_CanExecute, true);
             this.IgnoreCommand = new RelayCommand(this.IgnoreCommand_Execute, this.IgnoreCommand_CanExecute, true);
@@ -248,7 +248,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
                 null);
         }
 
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }
@@ -353,12 +353,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         {
             get
             {
-                return this._ImageBordeVisibility;
+                return this._imageBorderVisibility;
             }
 
             set
             {
-                this._ImageBordeVisibility = value;
+                this._imageBorderVisibility = value;
                 this.NotifyPropertyChanged("ImageBorderVisibility");
             }
         }

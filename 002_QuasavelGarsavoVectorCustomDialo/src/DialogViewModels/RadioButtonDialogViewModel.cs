@@ -62,7 +62,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             OkCommand = new RelayCommand(this.OkCommand_Execute, this.OkCommand_CanExecute, true);
             CancelCommand = new RelayCommand(this.CancelCommand_Execute, this.CancelCommand_CanExecute, true);
             AbortCommand = new RelayCommand(this.AbortCommand_Execute, this.AbortCommand_CanExecute, true);
-            RetryCommand = new RelayCommand(this.RetryCommand_Execute, this.RetryCommandd_CanExecute, true);
+            RetryCommand = new RelayCommand(this.RetryCommand_Execute, this.RetryCommand_CanExecute, true);
             YesCommand = new RelayCommand(this.YesCommand_Execute, this.YesCommand_CanExecute, true);
             NoCommand = new RelayCommand(this.NoCommand_Execute, this.NoCommand_CanExecute, true);
             IgnoreCommand = new RelayCommand(this.IgnoreCommand_Execute, this.IgnoreCommand_CanExecute, true);
@@ -284,7 +284,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
                 null);
         }
 
-        private bool RetryCommandd_CanExecute(object obj)
+        private bool RetryCommand_CanExecute(object obj)
         {
             return true;
         }

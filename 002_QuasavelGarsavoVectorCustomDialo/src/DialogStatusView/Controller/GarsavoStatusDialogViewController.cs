@@ -96,7 +96,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                     _statusdialogView.Close();
                 }));
                 // Waits until the dialog thread has left ShowDialog and marked the dialog closed.
-                _aswstatusdialogViewThread.Join();
+                _statusDialogViewThread.Join();
 
                 return true; //Dialog was succesfully closed
             }
@@ -125,7 +125,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                 _statusdialogView = null;
 
                 //make sure that STA thread and not MTA thread will be used (dialogs are using legacy com-components which require STA support
-                _aswstatusdialogViewThread = new Thread(() =>
+                _statusDialogViewThread = new Thread(() =>
                 {
                     // An exception on this thread would end the process; the dialog becomes
                     // unavailable instead.
@@ -141,11 +141,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                 });
                 // WPF windows can be created only on STA threads, and the apartment must be set
                 // before Start.
-                _aswstatusdialogViewThread.SetApartmentState(ApartmentState.STA);
-                _aswstatusdialogViewThread.Start();
+                _statusDialogViewThread.SetApartmentState(ApartmentState.STA);
+                _statusDialogViewThread.Start();
 
                 //trick to make sure the class was initialized after calling an external application
-                while (_statusdialogView == null && _aswstatusdialogViewThread.IsAlive)
+                while (_statusdialogView == null && _statusDialogViewThread.IsAlive)
                 {
                     // Blocks the caller until the dialog thread has created the view, or has
                     // ended without one, checking every 100 ms. Every other method needs the
@@ -248,7 +248,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
         /// <summary>
         /// Member for Status GarsavoStatusDialogViewThread
         /// </summary>
-        private Thread _aswstatusdialogViewThread;
+        private Thread _statusDialogViewThread;
 
         /// <summary>
         /// Member for Title of DialogView

@@ -181,10 +181,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.View
         private void MinimizeDialog(bool isStatusDialogMinimize)
         {
             //Variable declaration.
-            double helpVariable = SystemParameters.PrimaryScreenWidth / 3;
+            double dialogWidth = SystemParameters.PrimaryScreenWidth / 3;
 
             //Set dialog position.
-            Left = SystemParameters.PrimaryScreenWidth - helpVariable;
+            Left = SystemParameters.PrimaryScreenWidth - dialogWidth;
 
             //Set maximum size of dialog.
             Width = SystemParameters.PrimaryScreenWidth / 3;
