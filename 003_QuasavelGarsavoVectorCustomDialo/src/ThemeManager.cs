@@ -3,6 +3,7 @@ using Quasavel.Garsavo.VectorCustomDialogs.Application;
 using Quasavel.Garsavo.VectorCustomDialogs.CustomTheming;
 using Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.DataModel;
 using Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.Helper;
+using Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum;
 using Quasavel.Garsavo.VectorCustomDialogs.Helper.Serialization;
 using System;
 using System.Collections.Generic;
@@ -142,7 +143,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator
                 if (e is XmlSchemaValidationException)
                 {
                     QuasavelMessageBox.Show(
-                        $"Loaded custom theme is invalid (schema validation error): \n{(e as XmlSchemaValidationException).Message} \n\nDefault theme will be loaded.",
+                        $"Loaded custom theme is invalid (schema validation error): \n{e.Message} \n\nDefault theme will be loaded.",
                         "Load Failed", MessageBoxButton.OK, MessageBoxImage.Error);
                     LoadDefaultCustomTheme();
                     return false;
@@ -334,7 +335,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator
                 System.Windows.Application.Current.MainWindow.Close();
                 return;
             }
-            DialogProvider.SetDefaultLanguage(3);
+            DialogProvider.SetDefaultLanguage((int)Enums.DialogLanguage.Spanish);
         }
 
         /// <summary>Loads a default custom theme and sets the settings accordingly</summary>

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Input;
 using Microsoft.Win32;
 using Quasavel.Garsavo.StandardGuiResources.Controls;
+using Quasavel.Garsavo.VectorCustomDialogs.ButtonControl;
 using Quasavel.Garsavo.VectorCustomDialogs.CustomTheming;
 using Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.DataModel;
 using Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.Helper;
@@ -83,8 +84,8 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.MainWindo
         {
             var dialogProvider = ThemeManager.Instance.DialogProvider;
             dialogProvider.UpdateCustomThemeFromDefaultLocation();
-            // Information icon (1) with Ok and Cancel (1).
-            dialogProvider.MessageDialog("Preview", 1, 1, null, 0, 400, 0, 0,
+            // Information icon (1).
+            dialogProvider.MessageDialog("Preview", 1, (int)ButtonFactory.DialogButtons.OkCancel, null, 0, 400, 0, 0,
                 "This is how the dialogs look in the edited theme.", 0);
         }
 
