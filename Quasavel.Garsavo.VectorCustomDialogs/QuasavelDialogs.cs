@@ -63,7 +63,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         /// </summary>
         private bool _soundLooping;
 
-        private GarsavoStatusDialogViewController _statusDialogcontroller;
+        private GarsavoStatusDialogViewController _statusDialogController;
 
         /// <summary>
         /// The run level of the worklist dialog
@@ -78,7 +78,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         /// <value>
         /// Main window of the process.
         /// </value>
-        private IntPtr _parentWindowWhnd;
+        private IntPtr _parentWindowHwnd;
 
         private CustomTheme _customTheme;
 
@@ -516,7 +516,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
 
             // The COM caller passes the owner window handle as an int, and it is wrapped into an
             // IntPtr unchanged.
-            this._parentWindowWhnd = new IntPtr(_windowOwner);
+            this._parentWindowHwnd = new IntPtr(_windowOwner);
 
             // Ensure only one to 16 parallel dialogs
             int numberOfDialogs = (_numberOfParallelDialogs < 1) || (_numberOfParallelDialogs > 16) ? 1 : _numberOfParallelDialogs;
@@ -607,7 +607,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         {
             // Only later dialogs use the new owner. Dialogs that are already shown keep the handle
             // they were created with.
-            this._parentWindowWhnd = new IntPtr(windowOwner);
+            this._parentWindowHwnd = new IntPtr(windowOwner);
         }
 
         /// <summary>
@@ -673,7 +673,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -793,7 +793,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -906,7 +906,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 TimeOut = i_intTimeOut,
@@ -1017,7 +1017,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -1238,7 +1238,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -1410,7 +1410,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 TimeOut = i_intTimeOut,
@@ -1553,7 +1553,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 TimeOut = i_intTimeOut,
@@ -1717,7 +1717,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 TimeOut = i_intTimeOut,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
@@ -1869,7 +1869,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -2149,7 +2149,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -2443,7 +2443,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -2644,7 +2644,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -2835,7 +2835,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -2947,7 +2947,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -3075,7 +3075,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 Content = null,
                 Buttons = i_intButtonType,
                 ButtonsLocalization = i_arrButtonCaptions,
-                Owner = this._parentWindowWhnd,
+                Owner = this._parentWindowHwnd,
                 Title = i_strDialogTitle,
                 FixedSize = Convert.ToBoolean(i_intFixedSize),
                 ShowModal = true, // This dialog does not support non-modal mode
@@ -3414,7 +3414,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             this.PlaySound();
             // Unlike the other dialogs, the worklist runs through its controller rather than a
             // slot thread, so it does not count toward the parallel dialog limit.
-            string returnValue = this.ViewController.Show(height, width, this._parentWindowWhnd, this.PathToIconSet);
+            string returnValue = this.ViewController.Show(height, width, this._parentWindowHwnd, this.PathToIconSet);
             this.StopSound();
 
             // On error, the controller and state are kept, so the caller can read the error and
@@ -3450,7 +3450,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
             int returnResult = -11;
             // Only one status dialog can be open per instance. A second initialize returns -11
             // until CloseGarsavoStatusDialog succeeds.
-            if (this._statusDialogcontroller != null)
+            if (this._statusDialogController != null)
             {
                 return returnResult;
             }
@@ -3461,11 +3461,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
                 return (int)DialogResult.ErrorCode.InvalidIconSetNotFound;
             }
 
-            this._statusDialogcontroller = new GarsavoStatusDialogViewController();
+            this._statusDialogController = new GarsavoStatusDialogViewController();
 
             // When the controller fails to initialize, it is still stored, so later initialize
             // calls also return -11 until it is closed.
-            if (this._statusDialogcontroller.InitializeGarsavoStatusDialog(i_strTitleDialogText, this._parentWindowWhnd, this.PathToIconSet))
+            if (this._statusDialogController.InitializeGarsavoStatusDialog(i_strTitleDialogText, this._parentWindowHwnd, this.PathToIconSet))
             {
                 returnResult = 1;
             }
@@ -3484,12 +3484,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         public int AppendTextToStatusDialog(string i_strTextToAppend)
         {
             int returnResult = -11;
-            if (this._statusDialogcontroller == null)
+            if (this._statusDialogController == null)
             {
                 return returnResult;
             }
 
-            if (this._statusDialogcontroller.AppendText(i_strTextToAppend))
+            if (this._statusDialogController.AppendText(i_strTextToAppend))
             {
                 returnResult = 1;
             }
@@ -3508,12 +3508,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         public int SetTextIntoStatusDialogWindow(string i_strStatusDialogText)
         {
             int returnResult = -11;
-            if (this._statusDialogcontroller == null)
+            if (this._statusDialogController == null)
             {
                 return returnResult;
             }
 
-            if (this._statusDialogcontroller.SetTextIntoStatusDialogWindow(i_strStatusDialogText))
+            if (this._statusDialogController.SetTextIntoStatusDialogWindow(i_strStatusDialogText))
             {
                 returnResult = 1;
             }
@@ -3532,12 +3532,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         public int SetDialogTitleIntoStatusDialogWindow(string i_strDialogTitle)
         {
             int returnResult = -11;
-            if (this._statusDialogcontroller == null)
+            if (this._statusDialogController == null)
             {
                 return returnResult;
             }
 
-            if (this._statusDialogcontroller.SetDialogTitleIntoStatusDialogWindow(i_strDialogTitle))
+            if (this._statusDialogController.SetDialogTitleIntoStatusDialogWindow(i_strDialogTitle))
             {
                 returnResult = 1;
             }
@@ -3555,12 +3555,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         public int ClearStatusDialogWindow()
         {
             int returnResult = -11;
-            if (this._statusDialogcontroller == null)
+            if (this._statusDialogController == null)
             {
                 return returnResult;
             }
 
-            if (this._statusDialogcontroller.ClearStatusDialogWindow())
+            if (this._statusDialogController.ClearStatusDialogWindow())
             {
                 returnResult = 1;
             }
@@ -3579,16 +3579,16 @@ namespace Quasavel.Garsavo.VectorCustomDialogs
         {
             int returnResult = -11;
 
-            if (this._statusDialogcontroller == null)
+            if (this._statusDialogController == null)
             {
                 return returnResult;
             }
 
             // The controller is released only when closing succeeds. After a failure, the status
             // dialog stays registered.
-            if (this._statusDialogcontroller.CloseGarsavoStatusDialog())
+            if (this._statusDialogController.CloseGarsavoStatusDialog())
             {
-                this._statusDialogcontroller = null;
+                this._statusDialogController = null;
                 returnResult = 1;
             }
 

@@ -106,10 +106,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         {
             #region Sets the localized strings
 
-            ButtonFactory btnl10N = new ButtonFactory();
+            ButtonFactory buttonFactory = new ButtonFactory();
             // l10N is replaced by whatever the factory returns for this button set and language.
             // The indexing below relies on that result having enough entries.
-            l10N = btnl10N.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
 
             switch (Buttontype)
             {

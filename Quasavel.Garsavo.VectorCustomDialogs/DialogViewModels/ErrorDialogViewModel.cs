@@ -170,7 +170,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         private void AcceptCommand_Execute(object parameter)
         {
-            var dr = new DialogResult
+            var result = new DialogResult
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Accept,
                 Message = _mainMessage
@@ -178,7 +178,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
             // DialogClose must be assigned before any button is pressed, since invoking it while
             // null throws a NullReferenceException. The result is passed as the sender argument.
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool AcceptCommand_CanExecute(object parameter)
@@ -188,13 +188,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void CancelCommand_Execute(object parameter)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Cancel,
                 Message = "Cancel"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool CancelCommand_CanExecute(object parameter)
@@ -205,13 +205,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void AbortCommand_Execute(object obj)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Abort,
                 Message = "Abort"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool AbortCommand_CanExecute(object obj)
@@ -221,13 +221,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void IgnoreCommand_Execute(object obj)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Ignore,
                 Message = "Ignore"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool IgnoreCommand_CanExecute(object obj)
@@ -237,13 +237,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void RetryCommand_Execute(object obj)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Retry,
                 Message = "Retry"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool RetryCommand_CanExecute(object obj)
@@ -253,13 +253,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void YesCommand_Execute(object obj)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Yes,
                 Message = "Yes"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool YesCommand_CanExecute(object obj)
@@ -269,13 +269,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void NoCommand_Execute(object obj)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.No,
                 Message = "No"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
         }
 
         private bool NoCommand_CanExecute(object obj)
@@ -285,13 +285,13 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         private void OkCommand_Execute(object obj)
         {
-            var dr = new DialogResult()
+            var result = new DialogResult()
             {
                 ReturnCode = ButtonFactory.ButtonReturnValue.Ok,
                 Message = "Ok"
             };
 
-            DialogClose.Invoke(dr, null);
+            DialogClose.Invoke(result, null);
 
             // Ok is the only command cleared after its handler runs, and no change notification is
             // raised for it.

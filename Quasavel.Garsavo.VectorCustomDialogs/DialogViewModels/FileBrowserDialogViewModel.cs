@@ -175,10 +175,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <param name="enmDialogLanguage">String with current language.</param>
         public void UpdateLocalization(string[] l10N, Enums.DialogLanguage enmDialogLanguage)
         {
-            ButtonFactory button = new ButtonFactory();
+            ButtonFactory buttonFactory = new ButtonFactory();
             // The indexing below relies on the returned array holding at least as many entries as
             // the chosen button set has buttons, in the order used by each case.
-            l10N = button.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
             switch (Buttontype)
             {
                 case ButtonFactory.DialogButtons.Ok:

@@ -189,11 +189,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <param name="enmDialogLanguage">Dialog language</param>
         public void UpdateLocalization(string[] l10N, Quasavel.Garsavo.VectorCustomDialogs.Helper.Enum.Enums.DialogLanguage enmDialogLanguage)
         {
-            ButtonFactory objFactory = new ButtonFactory();
+            ButtonFactory buttonFactory = new ButtonFactory();
             // The returned array is indexed by button position, so its first entry is the leftmost
             // caption of the chosen button set. Every case expects at least as many entries as it
             // has buttons, e.g. three for YesNoCancel.
-            l10N = objFactory.CheckLocalizationCardinalityWithButtonType(this.Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(this.Buttontype, l10N, enmDialogLanguage);
 
             switch (this.Buttontype)
             {

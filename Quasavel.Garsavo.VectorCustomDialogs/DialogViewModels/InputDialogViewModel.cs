@@ -194,10 +194,10 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         public void UpdateLocalization(string[] l10N, Enums.DialogLanguage enmDialogLanguage)
         {
-            var bfactory = new ButtonFactory();
+            var buttonFactory = new ButtonFactory();
             // The array is first matched to the number of buttons for this type and language, so
             // the indexes below refer to the button order in each case.
-            l10N = bfactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
 
             switch (Buttontype)
             {

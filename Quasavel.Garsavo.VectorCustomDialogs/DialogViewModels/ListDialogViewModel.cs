@@ -98,11 +98,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// </summary>
         public void UpdateLocalization(string[] l10N, Enums.DialogLanguage enmDialogLanguage)
         {
-            var bf = new ButtonFactory();
+            var buttonFactory = new ButtonFactory();
 
             // Index on the array returned by the factory, not the one passed in. A returned array
             // shorter than the button count of the set would throw IndexOutOfRangeException below.
-            l10N = bf.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
             switch (Buttontype)
             {
                 case ButtonFactory.DialogButtons.Ok:

@@ -332,12 +332,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
             // The label properties raise no PropertyChanged, so this has to run before the view
             // reads OkString and the others. A label assigned after a binding has read it does not
             // reach the screen.
-            var objButtonFactory = new ButtonFactory();
+            var buttonFactory = new ButtonFactory();
 
             // Buttontype has to be set before this call, since it drives both the check and the
             // switch below. Each case reads l10N by fixed index, in the order the buttons appear
             // in the type's name. For YesNoCancel, [0] is Yes, [1] is No and [2] is Cancel.
-            l10N = objButtonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
             switch (Buttontype)
             {
                 case ButtonFactory.DialogButtons.Ok:

@@ -264,7 +264,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         public bool AcceptCommand_CanExecute(object parameter)
         {
             // Accept, Yes and Ok share this gate: both fields need non-whitespace text.
-            return IsRequiredCheckSuccesfully;
+            return IsRequiredCheckSuccessful;
         }
 
         /// <summary>
@@ -382,7 +382,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <returns></returns>
         public bool YesCommand_CanExecute(object obj)
         {
-            return IsRequiredCheckSuccesfully;
+            return IsRequiredCheckSuccessful;
         }
 
         /// <summary>
@@ -431,7 +431,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <returns></returns>
         public bool OkCommand_CanExecute(object obj)
         {
-            return IsRequiredCheckSuccesfully;
+            return IsRequiredCheckSuccessful;
         }
 
         #endregion
@@ -647,7 +647,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
         /// <summary>
         /// Determined if all the requitred check are performed successfully.
         /// </summary>
-        private bool IsRequiredCheckSuccesfully
+        private bool IsRequiredCheckSuccessful
         {
             get
             {

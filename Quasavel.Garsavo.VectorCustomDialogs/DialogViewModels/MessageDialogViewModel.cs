@@ -52,12 +52,12 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogViewModels
 
         public void UpdateLocalization(string[] l10N, Enums.DialogLanguage enmDialogLanguage)
         {
-            var bf = new ButtonFactory();
+            var buttonFactory = new ButtonFactory();
 
             // Captions are indexed by position on the array returned by the factory. A returned
             // array shorter than the button count of Buttontype would throw
             // IndexOutOfRangeException.
-            l10N = bf.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
+            l10N = buttonFactory.CheckLocalizationCardinalityWithButtonType(Buttontype, l10N, enmDialogLanguage);
             
             switch (Buttontype)
             {

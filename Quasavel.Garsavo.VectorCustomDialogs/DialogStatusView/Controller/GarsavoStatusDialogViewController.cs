@@ -33,9 +33,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
             try
             {
                 //Status dialog must be executed in same thread as status dialog thread
-                _statusdialogView.Dispatcher.Invoke((Action)(() =>
+                _statusDialogView.Dispatcher.Invoke((Action)(() =>
                 {
-                    _statusdialogView.AppendTextIntoStatusDialogWindow(strTextToAppend);
+                    _statusDialogView.AppendTextIntoStatusDialogWindow(strTextToAppend);
                 }));
 
                 return true; //Text was succesfully set
@@ -61,9 +61,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
             try
             {
                 //Status dialog must be executed in same thread as status dialog thread
-                _statusdialogView.Dispatcher.Invoke((Action)(() =>
+                _statusDialogView.Dispatcher.Invoke((Action)(() =>
                 {
-                    _statusdialogView.ClearStatusDialogWindow();
+                    _statusDialogView.ClearStatusDialogWindow();
                 }));
 
                 return true; //Text was succesfully cleared
@@ -89,11 +89,11 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
             try
             {
                 //Status dialog must be executed in same thread as status dialog thread
-                _statusdialogView.Dispatcher.Invoke((Action)(() =>
+                _statusDialogView.Dispatcher.Invoke((Action)(() =>
                 {
                     // Closing the window ends ShowDialog on the dialog thread, which lets that
                     // thread finish.
-                    _statusdialogView.Close();
+                    _statusDialogView.Close();
                 }));
                 // Waits until the dialog thread has left ShowDialog and marked the dialog closed.
                 _statusDialogViewThread.Join();
@@ -122,7 +122,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                 _owner = owner;
                 _pathToIconSet = pathToIconSet;
                 // A view left from an earlier dialog must not count as the new one.
-                _statusdialogView = null;
+                _statusDialogView = null;
 
                 //make sure that STA thread and not MTA thread will be used (dialogs are using legacy com-components which require STA support
                 _statusDialogViewThread = new Thread(() =>
@@ -145,7 +145,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                 _statusDialogViewThread.Start();
 
                 //trick to make sure the class was initialized after calling an external application
-                while (_statusdialogView == null && _statusDialogViewThread.IsAlive)
+                while (_statusDialogView == null && _statusDialogViewThread.IsAlive)
                 {
                     // Blocks the caller until the dialog thread has created the view, or has
                     // ended without one, checking every 100 ms. Every other method needs the
@@ -153,7 +153,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
                     Thread.Sleep(100);
                 }
 
-                return _statusdialogView != null;
+                return _statusDialogView != null;
             }
             catch (Exception exception)
             {
@@ -177,9 +177,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
             try
             {
                 //Status dialog must be executed in same thread as status dialog thread
-                _statusdialogView.Dispatcher.Invoke((Action)(() =>
+                _statusDialogView.Dispatcher.Invoke((Action)(() =>
                 {
-                    _statusdialogView.SetDialogTitle(strDialogTitle);
+                    _statusDialogView.SetDialogTitle(strDialogTitle);
                 }));
 
                 return true; //Title was succesfully set
@@ -206,9 +206,9 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
             try
             {
                 //Status dialog must be executed in same thread as status dialog thread
-                _statusdialogView.Dispatcher.Invoke((Action)(() =>
+                _statusDialogView.Dispatcher.Invoke((Action)(() =>
                 {
-                    _statusdialogView.SetTextIntoStatusDialogWindow(strStatusDialogText);
+                    _statusDialogView.SetTextIntoStatusDialogWindow(strStatusDialogText);
                 }));
 
                 return true; //Text was succesfully set
@@ -229,14 +229,14 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
         {
             // Runs on the dialog thread and reads the fields written before Start. The window
             // therefore belongs to this thread, and all access must go through its Dispatcher.
-            _statusdialogView = new GarsavoStatusDialogView(_dialogTitle,_pathToIconSet);
+            _statusDialogView = new GarsavoStatusDialogView(_dialogTitle,_pathToIconSet);
             // Setting a native owner handle keeps the window above that owner and minimizes it
             // together with the owner.
-            WindowInteropHelper windowInteropHelper = new WindowInteropHelper(_statusdialogView) { Owner = _owner };
+            WindowInteropHelper windowInteropHelper = new WindowInteropHelper(_statusDialogView) { Owner = _owner };
 
             // ShowDialog runs the message loop on this thread until the window closes. That loop
             // processes the Dispatcher.Invoke calls from the other methods.
-            _statusdialogView.ShowDialog();
+            _statusDialogView.ShowDialog();
             // Once the window is closed, the other methods return false instead of waiting on the
             // dispatcher of this ended thread.
             _isGarsavoStatusDialogVisible = false;
@@ -268,7 +268,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogStatusView.Controller
         /// <summary>
         /// Member for Status GarsavoStatusDialogView
         /// </summary>
-        private GarsavoStatusDialogView _statusdialogView;
+        private GarsavoStatusDialogView _statusDialogView;
 
         /// <summary>
         /// Path to icon directory
