@@ -36,7 +36,7 @@ namespace Quasavel.Garsavo.VectorCustomDialogs.DialogThemeConfigurator.ColorGuid
                 }
                 catch (Exception exception)
                 {
-                    // Hanlde the file exceptions
+                    // Handle the file exceptions
                     if (!(exception is IOException || exception is UnauthorizedAccessException ||
                           exception is NotSupportedException))
                     {
